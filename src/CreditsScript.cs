@@ -3,7 +3,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
 /// <summary>
-/// Credits screen; any held key returns to the intro scene.
+/// Credits screen; any key pressed returns to the intro scene.
 /// </summary>
 public class CreditsScript : MonoBehaviour {
 
@@ -19,9 +19,9 @@ public class CreditsScript : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-        // anyKey fires on the first frame a key is held, including one still held from the
-        // previous scene.
-        if(Input.anyKey) {
+        // anyKeyDown fires only in the frame a key goes down, so a key still held from the
+        // previous scene does not close the credits.
+        if(Input.anyKeyDown) {
             SceneManager.LoadScene("IntroScene");
         }
     }

@@ -77,9 +77,8 @@ public class GameControl : MonoBehaviour {
         // untouched.
         if (SceneManager.GetActiveScene().buildIndex == 1)
         {
-            // Adds the total seconds since startup each frame, not the frame delta, so timepass
-            // grows roughly quadratically.
-            timepass += Time.time;
+            // Adds the frame's time, so timepass counts the seconds played.
+            timepass += Time.deltaTime;
         }
 
     }
@@ -92,6 +91,7 @@ public class GameControl : MonoBehaviour {
         highscores.Add(score);
         // Ascending sort puts the best score last.
         highscores.Sort();
+        Save();
         timepass = 0;
     }
 
@@ -100,6 +100,7 @@ public class GameControl : MonoBehaviour {
         score = 1000000 - (int)timepass;
         highscores.Add(score);
         highscores.Sort();
+        Save();
         timepass = 0;
         // Reloading the active scene restarts the level; this object persists, so high scores and
         // the mine list survive.

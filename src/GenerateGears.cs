@@ -70,6 +70,8 @@ public class GenerateGears : MonoBehaviour
         obj.transform.SetParent(canvas.transform);
         obj.transform.GetComponent<RectTransform>().anchoredPosition = location;
         gears.Add(obj.gameObject);
+        // A click turns the gear a quarter turn.
+        obj.onClick.AddListener(() => obj.transform.Rotate(0, 0, 90));
         // Relies on the prefab having at least four Text children in this order: two message slots
         // then two decoys.
         Text[] components = obj.GetComponentsInChildren<Text>();

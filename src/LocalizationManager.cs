@@ -42,6 +42,8 @@ public class LocalizationManager : MonoBehaviour {
             Destroy(gameObject);
         }
 
+        // The saved choice is read before the switches below, which save their own language.
+        string lang = PlayerPrefs.GetString("language");
         // Loads English first so a dictionary exists even when the system language is not one of
         // the three handled.
         switchenglish();
@@ -59,7 +61,6 @@ public class LocalizationManager : MonoBehaviour {
         }
         // A saved choice overrides the system language; a missing key yields an empty string and
         // matches nothing.
-        string lang = PlayerPrefs.GetString("language");
         if(lang == "spanish")
         {
             switchspanish();

@@ -10,7 +10,7 @@ public class MineLayer : MonoBehaviour
 
     public GameObject mine;
     /// <summary>
-    /// 16 by 10 cells to match the loops: 13 columns of 0.8 from -5.2 and 10 rows of 0.9 from -4.1.
+    /// 16 by 10 cells to match the loops: 16 columns of 0.65 from -5.2 and 10 rows of 0.9 from -4.1.
     /// </summary>
     public GameObject[,] mineField = new GameObject[16, 10];
     
@@ -22,7 +22,7 @@ public class MineLayer : MonoBehaviour
         int height = 0;
         // Float steps accumulate rounding, so the exact column count can vary; indexes past the
         // array would throw.
-        for (float widthint = -5.2f; widthint < 5.2f; widthint += 0.8f)
+        for (float widthint = -5.2f; widthint < 5.2f; widthint += 0.65f)
         {
             for (float heightint = -4.1f; heightint < 4.5f; heightint += 0.9f)
             {
