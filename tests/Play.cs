@@ -93,7 +93,7 @@ static class Play
         List<GameObject> gears = Host.objects.Where(g => g.name == "gear(Clone)" && g.activeInHierarchy).ToList();
         for (int i = 0; i < gears.Count; i++)
         {
-            while (gears[i].transform.localEulerAngles.z != angle)
+            for (int turns = 0; turns < 4 && gears[i].transform.localEulerAngles.z != angle; turns++)
             {
                 Program.Run("click gear(Clone) " + (i + 1));
             }
