@@ -48,14 +48,13 @@ namespace UnityEngine
         public static float time { get; internal set; }
     }
 
-    public enum KeyCode { Return, Space, Escape, UpArrow, DownArrow, LeftArrow, RightArrow }
+    public enum KeyCode { Return, Space, UpArrow, DownArrow, LeftArrow, RightArrow }
 
     public static class Input
     {
         internal static HashSet<KeyCode> held = new HashSet<KeyCode>(), down = new HashSet<KeyCode>();
         public static bool GetKey(KeyCode key) => held.Contains(key);
         public static bool GetKeyDown(KeyCode key) => down.Contains(key);
-        public static bool anyKey => held.Count > 0;
         public static bool anyKeyDown => down.Count > 0;
     }
 
