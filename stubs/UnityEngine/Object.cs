@@ -31,14 +31,17 @@ namespace UnityEngine
             }
         }
 
-        public static void DontDestroyOnLoad(Object target) => ((target as Component)?.gameObject ?? (GameObject)target).kept = true;
+        public static void DontDestroyOnLoad(Object target) => Owner(target).kept = true;
+
+        // The object itself, or the one that a component belongs to.
+        static GameObject Owner(Object obj) => obj as GameObject ?? ((Component)obj).gameObject;
 
         public static T FindObjectOfType<T>() where T : Object =>
             Host.objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<T>().FirstOrDefault();
 
         public static T Instantiate<T>(T original) where T : Object
         {
-            GameObject source = original as GameObject ?? ((Component)(Object)original).gameObject;
+            GameObject source = Owner(original);
             GameObject copy = source.Clone();
             copy.name += "(Clone)";
             Host.Wake(copy);
@@ -48,7 +51,7 @@ namespace UnityEngine
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
             T copy = Instantiate(original);
-            Transform t = (copy as GameObject ?? ((Component)(Object)copy).gameObject).transform;
+            Transform t = Owner(copy).transform;
             t.position = position;
             t.rotation = rotation;
             return copy;
