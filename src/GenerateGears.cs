@@ -45,8 +45,12 @@ public class GenerateGears : MonoBehaviour
     {
         float width = start.x;
         float height = start.y;
-        // Consumes two characters per gear; with an odd length the final character never gets a
-        // gear.
+        // Consumes two characters per gear; an odd length is padded with a space so the final
+        // character gets a gear too.
+        if (message.Length % 2 == 1)
+        {
+            message += " ";
+        }
         while (message.Length > 1)
         {
             CreateGear(new Vector2(width, height), message.Substring(0, 1), message.Substring(1, 1), language);

@@ -72,6 +72,9 @@ public class MineLayer : MonoBehaviour
         // here.
         GameControl.control.mines.Remove(mineField[0, 0]);
         Destroy(mineField[0, 0]);
+        // Hidden here too: the kept GameControl's Start does not run again when restart reloads
+        // the level.
+        GameControl.control.checkmines();
     }
 
     // Update is called once per frame

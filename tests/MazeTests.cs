@@ -64,7 +64,7 @@ public class MazeTests
         List<GameObject> gears = Host.objects.Where(g => g.name == "gear(Clone)").ToList();
         List<Text[]> letters = gears.Select(g => g.GetComponentsInChildren<Text>()).ToList();
         string message = "KRAL BiR KEDi! O SiZE YiYECEK! KOŞMAK! KENDiNi KURTAR!";
-        Assert.Equal(message.Substring(0, message.Length / 2 * 2), string.Concat(letters.Select(g => g[0].text + g[1].text)));
+        Assert.Equal(message, string.Concat(letters.Select(g => g[0].text + g[1].text)));
         Assert.All(letters, g => Assert.Matches("^[A-Z]{2}$", g[2].text + g[3].text));
         Transform first = gears[0].transform;
         float angle = first.localEulerAngles.z;
@@ -117,6 +117,7 @@ public class MazeTests
         int score = control.score;
         Assert.InRange(score, 1000000 - 60, 1000000 - 3);
         Assert.Contains("scene mazelevel", Play.Run("click restart"));
+        Assert.All(control.mines.Where(m => m != null), m => Assert.False(m.GetComponent<Renderer>().enabled));
         Assert.Same(control, GameControl.control);
         Assert.Equal(new[] { score, 1000000 }, control.highscores);
 
