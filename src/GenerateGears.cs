@@ -70,7 +70,7 @@ public class GenerateGears : MonoBehaviour
     {
         // Spawn position is overwritten just below by anchoredPosition once parented to the
         // canvas.
-        Button obj = Instantiate(prefab, new Vector2(60, 60), prefab.transform.rotation) as Button;
+        Button obj = Instantiate(prefab, new Vector2(60, 60), prefab.transform.rotation);
         obj.transform.SetParent(canvas.transform);
         obj.transform.GetComponent<RectTransform>().anchoredPosition = location;
         gears.Add(obj.gameObject);
@@ -93,7 +93,7 @@ public class GenerateGears : MonoBehaviour
         for (int i = 0; i < 4; i++)
         {
             // Letters are reset to world-upright so they stay readable whatever the gear angle.
-            components[i].transform.rotation = Quaternion.Euler(new Vector3(0, 0, 0));
+            components[i].transform.rotation = Quaternion.identity;
         }
     }
 
