@@ -79,10 +79,9 @@ public class LocalizationManager : MonoBehaviour {
 
     public void switchLanguage(string lang)
     {
-        string langFile = lang;
         // Expects a TextAsset named after the language under Resources; a missing file makes file
         // null and the next line throws.
-        TextAsset file = Resources.Load(langFile) as TextAsset;
+        TextAsset file = Resources.Load(lang) as TextAsset;
         string result = file.ToString();
         localizedText = new Dictionary<string, string>();
         LocalizationData loadedData = JsonUtility.FromJson<LocalizationData>(result);
