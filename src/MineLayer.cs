@@ -22,15 +22,15 @@ public class MineLayer : MonoBehaviour
         int height = 0;
         // Float steps accumulate rounding, so the exact column count can vary; indexes past the
         // array would throw.
-        for (float widthint = -5.2f; widthint < 5.2f; widthint += 0.65f)
+        for (float x = -5.2f; x < 5.2f; x += 0.65f)
         {
-            for (float heightint = -4.1f; heightint < 4.5f; heightint += 0.9f)
+            for (float y = -4.1f; y < 4.5f; y += 0.9f)
             {
                 if (Random.Range(0f, 1f) < oddsOfMine)
                 {
                     GameObject obj = Instantiate(mine);
                     GameControl.control.mines.Add(obj);
-                    obj.transform.position = new Vector3(widthint, heightint, 0);
+                    obj.transform.position = new Vector3(x, y, 0);
                     mineField[width, height] = obj;
                 }
                 height++;
